@@ -1,0 +1,137 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+[RequireComponent (typeof (Image))]
+public class DishWashingItem : MonoBehaviour {
+
+	public delegate void OnAnimatingIn();
+	public static event OnAnimatingIn onAnimatingIn;
+
+	public Constants.DishWashingItemType itemType;
+
+	private Image image;
+
+	public TweenPosition tweenPositionIn;
+	public TweenPosition tweenPositionOut;
+
+	public Dirt dirt;
+
+	public Sprite[] plateSprites;
+	public Sprite[] cupSprites;
+
+	public float delayBetweenAnimationSwitch = 0.1f;
+	private bool AnimatingInAgain = true;
+
+	void Awake() {
+
+		image = GetComponent<Image>();
+	}
+
+	void OnEnable() {
+
+		Dirt.onDishWashComplete += Dirt_onDishWashComplete;
+		DishWashingController.onGameEnd += DishWashingController_onGameEnd;
+	}
+
+	void OnDisable() {
+
+		Dirt.onDishWashComplete -= Dirt_onDishWashComplete;
+		DishWashingController.onGameEnd -= DishWashingController_onGameEnd;
+	}
+
+	void Dirt_onDishWashComplete ()
+	{
+		AnimatingInAgain = true;
+		AnimateOutScreen ();
+	}
+
+	void DishWashingController_onGameEnd ()
+	{
+		AnimatingInAgain = false;
+		AnimateOutScreen ();
+		TweenAlpha.Begin (this.gameObject, 1.5f, 0f);
+	}
+
+	public void Init () {
+		
+		itemType = getRandomDishWashingItemType ();
+
+		image.sprite = getRandomDishWashingItemSprite();
+
+		dirt.Init (itemType);
+	}
+
+	public IEnumerator AnimateInScreen(){
+		
+		yield return new WaitForSeconds (delayBetweenAnimationSwitch);
+
+		Vector2 to = (Vector2)tweenPositionIn.to;
+		to.y = 790 * Constants.getAdjustedScreenRatio();
+		tweenPositionIn.to = to;
+
+		Vector2 from = (Vector2)tweenPositionIn.from;
+		from.y = -700;
+		tweenPositionIn.from = from;
+
+		tweenPositionIn.ResetAndPlayForward ();
+
+		if (onAnimatingIn != null) {
+			onAnimatingIn ();
+		}
+
+		SoundController.PlayFX (SoundController.SharedController ().AppearFromWaterSound);
+	}
+
+
+	public void AnimateOutScreen () {
+
+		Vector2 to = (Vector2)tweenPositionOut.to;
+		to.y = 1700;
+		tweenPositionOut.to = to;
+
+		Vector2 from = (Vector2)tweenPositionIn.to;
+		from.y = from.y * Constants.getAdjustedScreenRatio ();
+		tweenPositionOut.from = from; 
+
+		tweenPositionOut.ResetAndPlayForward ();
+
+	}
+
+	public void OnAnimateOutScreen () {
+
+		transform.localPosition = new Vector3 (0, -700, 0);
+		if (AnimatingInAgain) {
+			Init ();
+			StartCoroutine (AnimateInScreen ());
+
+			AnimatingInAgain = false;
+		}
+	}
+
+
+	private Constants.DishWashingItemType getRandomDishWashingItemType() {
+
+		int index = Random.Range (0, Constants.TOTAL_DISH_WASHING_ITEM_TYPES);
+
+		Constants.DishWashingItemType type = (index == 0 ? Constants.DishWashingItemType.PLATE : Constants.DishWashingItemType.CUP);
+
+		return type;
+	}
+
+	private Sprite getRandomDishWashingItemSprite() {
+
+		Sprite resultSprite = null;
+
+		Sprite[] sprites = plateSprites;
+
+		if (itemType == Constants.DishWashingItemType.CUP) {
+			sprites = cupSprites;
+		}
+
+		int randomIndex = Random.Range (0, sprites.Length);
+		resultSprite = sprites [randomIndex];
+
+		return resultSprite;
+	}
+}

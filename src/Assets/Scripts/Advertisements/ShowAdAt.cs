@@ -11,7 +11,7 @@ public class ShowAdAt : MonoBehaviour {
 		if (Input.GetMouseButtonUp (0)) {
 			clicksCounter++;
 			if (clicksCounter % showAdAtClick == 0) {
-
+				PlatformManager.Instance.ShowInterstitial ();
 			}
 		}
 	}

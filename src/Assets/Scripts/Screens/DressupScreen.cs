@@ -5,6 +5,7 @@ public class DressupScreen : MonoBehaviour {
 	
 	ModeSelectionScreen modeSelectionScreen;
 	public Character character;
+	public GameObject paintingButton;
 	
 	// Use this for initialization
 	void Start () {
@@ -23,6 +24,10 @@ public class DressupScreen : MonoBehaviour {
 	}
 	
 	void OnDisable () {
+	}
+	
+	void ShowPaintingButton () {
+		paintingButton.SetActive(true);
 	}
 	
 	public void OnClickPainting () {

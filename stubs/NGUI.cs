@@ -146,7 +146,7 @@ public class UIToggle : MonoBehaviour {
 	public List<EventDelegate> onChange = new List<EventDelegate> ();
 	bool state;
 
-	// Flipped by a tap; a change runs onChange with current set to this toggle.
+	// A tap (the start's click) flips it; a change runs onChange with current set to this toggle.
 	public bool value {
 		get { return state; }
 		set {

@@ -230,7 +230,6 @@ namespace UnityEngine {
 		}
 	}
 
-	[AttributeUsage (AttributeTargets.Class)]
 	public class RequireComponent : Attribute {
 		internal Type type;
 

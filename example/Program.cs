@@ -29,7 +29,7 @@ public static class Program {
 			Engine.Frame ();
 		} else if (command == "drag" && target != null && words.Length == 3 && timed) {
 			Engine.Frame (() => target.SendMessage ("BeginDrag"));
-			for (int i = 0; i < Math.Round (seconds * 30f); i++) {
+			for (int i = 0; i < Math.Round (seconds * Application.targetFrameRate); i++) {
 				Engine.Frame (() => target.SendMessage ("OnDrag"));
 			}
 			Engine.Frame (() => target.SendMessage ("EndDrag"));

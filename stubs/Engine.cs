@@ -44,7 +44,7 @@ namespace UnityEngine {
 		}
 
 		public static void Run (float seconds) {
-			for (int i = 0; i < Math.Round (seconds * 30f) && running; i++) {
+			for (int i = 0; i < Math.Round (seconds * Application.targetFrameRate) && running; i++) {
 				Frame ();
 			}
 		}
@@ -62,7 +62,7 @@ namespace UnityEngine {
 				Build (() => { level (); return null; }, false);
 			}
 			frame++;
-			time = frame / 30.0;
+			time += 1.0 / Application.targetFrameRate;
 			foreach (MonoBehaviour b in behaviours.ToArray ()) {
 				if (b.live && !b.started) {
 					b.started = true;
@@ -247,7 +247,7 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
-		public static float deltaTime { get { return 1f / 30f; } }
+		public static float deltaTime { get { return 1f / Application.targetFrameRate; } }
 
 		public static float time { get { return (float)Engine.time; } }
 	}
@@ -281,6 +281,9 @@ namespace UnityEngine {
 	}
 
 	public static class Application {
+		// Android's rate unless a script sets it.
+		public static int targetFrameRate = 30;
+
 		public static void LoadLevel (int index) {
 			Engine.LoadLevel (index);
 		}

@@ -27,6 +27,7 @@ public class GameTests {
 			PlatformManager.FirstGame = true;
 			typeof (DataManager).GetField ("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, null);
 		}
+		Application.targetFrameRate = 30;
 		Console.SetOut (output);
 		Levels.Load ();
 	}
@@ -257,7 +258,10 @@ public class GameTests {
 
 		Run ("click PlayAgainButton", "wait 3");
 		Assert.Contains ("TapToContinue", Show ());
-		gameOver = Run ("tap", "wait 50", "show");
+		Application.targetFrameRate = 60;
+		Assert.Contains ("Minutes \"31\"", Run ("tap", "wait 11", "show"));
+		Application.targetFrameRate = 30;
+		gameOver = Run ("wait 40", "show");
 		Assert.Contains ("\"Score : 0\"", gameOver);
 		Assert.Contains ("\"Best Score : 1\"", gameOver);
 

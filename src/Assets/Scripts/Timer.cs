@@ -9,6 +9,7 @@ public class Timer : MonoBehaviour {
 
 	private float timeRemaining;
 	private const string TIME_SCHEDULER_NAME = "timeScheduler";
+	private const float TIME_SCHEDULER_INTERVAL = 0.033333335f;
 
 	public bool isRunning = true;
 
@@ -42,7 +43,7 @@ public class Timer : MonoBehaviour {
 
 		timeRemaining = Constants.DISHWASHING_GAME_TIME;
 		isRunning = true;
-		InvokeRepeating (TIME_SCHEDULER_NAME, 1, 0.033333335f);
+		InvokeRepeating (TIME_SCHEDULER_NAME, 1, TIME_SCHEDULER_INTERVAL);
 	}
 
 	public void resumeTimer() {
@@ -70,7 +71,7 @@ public class Timer : MonoBehaviour {
 	void timeScheduler() {
 
 		if (isRunning) {
-			timeRemaining -= Time.deltaTime * 0.9f;
+			timeRemaining -= TIME_SCHEDULER_INTERVAL * 0.9f;
 
 			if (timeRemaining < 0) {
 				timeRemaining = 0;

@@ -56,13 +56,13 @@ public class PlatformOppo : PlatformBase {
         string _id = Interstitial_Id_2;
         if(pos == 1){
             _id = Interstitial_Id_2;
-        } else if(pos == 5){ // // //换皮插屏
+        } else if(pos == 5){ // 换皮插屏
             _id = Interstitial_Id_4;
-        } else if(pos == 3){ // // //复活插屏
+        } else if(pos == 3){ // 复活插屏
             _id = Interstitial_Id_3;
-        } else if(pos == 4){ // // //购买换皮插屏
+        } else if(pos == 4){ // 购买换皮插屏
             _id = Interstitial_Id_5;
-        }else if(pos == 2){ // // // OPEN强插
+        }else if(pos == 2){ // OPEN强插
             _id = Interstitial_Id_1;
         }
 
@@ -82,14 +82,14 @@ public class PlatformOppo : PlatformBase {
             return;
         }
         
-        var _id = VideoReward_Id_1.ToString() ;
-        if(pos == 1) { // // //战斗后3倍奖励
+        var _id = VideoReward_Id_1;
+        if(pos == 1) { // 战斗后3倍奖励
             _id = VideoReward_Id_2;
-        }else if(pos == 4) { // // //购买换皮
+        }else if(pos == 4) { // 购买换皮
             _id = VideoReward_Id_4;
-        }else if(pos == 2) { // // // 失败复活
+        }else if(pos == 2) { // 失败复活
             _id = VideoReward_Id_1;
-        }else if(pos == 3) { // // // 解锁新皮肤
+        }else if(pos == 3) { // 解锁新皮肤
             _id = VideoReward_Id_3;
         }
 

@@ -62,7 +62,7 @@ public class PlatformVivo : PlatformBase {
             return;
         }
         
-        string _id = Interstitial_Id_1.ToString();
+        string _id = Interstitial_Id_1;
         int _adtype = 1;
         string args = pos + "_" + _id + "_" + _adtype + "_" + id + "_" + type;
 

@@ -66,11 +66,11 @@ public class DishWashingItem : MonoBehaviour {
 		
 		yield return new WaitForSeconds (delayBetweenAnimationSwitch);
 
-		Vector2 to = (Vector2)tweenPositionIn.to;
+		Vector2 to = tweenPositionIn.to;
 		to.y = 790 * Constants.getAdjustedScreenRatio();
 		tweenPositionIn.to = to;
 
-		Vector2 from = (Vector2)tweenPositionIn.from;
+		Vector2 from = tweenPositionIn.from;
 		from.y = -700;
 		tweenPositionIn.from = from;
 
@@ -86,11 +86,11 @@ public class DishWashingItem : MonoBehaviour {
 
 	public void AnimateOutScreen () {
 
-		Vector2 to = (Vector2)tweenPositionOut.to;
+		Vector2 to = tweenPositionOut.to;
 		to.y = 1700;
 		tweenPositionOut.to = to;
 
-		Vector2 from = (Vector2)tweenPositionIn.to;
+		Vector2 from = tweenPositionIn.to;
 		from.y = from.y * Constants.getAdjustedScreenRatio ();
 		tweenPositionOut.from = from; 
 

@@ -64,9 +64,9 @@ public class GridManager : MonoBehaviour {
 
         Sprite[] currntSprites = GetDressUpSprites(itemType, isForceFully);
         int cellHeight = Constants.DRESSUP_ITEM_IMAGE_HEIGHTS[itemTypeIndex];
-        grid.cellSize = new Vector2(150, (float)cellHeight);
+        grid.cellSize = new Vector2(150, cellHeight);
         int gridSpacing = Constants.GRID_SPACING[itemTypeIndex];
-        grid.spacing = new Vector2(0, (float)gridSpacing);
+        grid.spacing = new Vector2(0, gridSpacing);
         int i = 0;
         foreach (Sprite sprite in currntSprites)
         {

@@ -17,7 +17,7 @@ public class DishWashingScreen : MonoBehaviour {
 	
 	public static DishWashingScreen InstantiateMyself () {
 		DishWashingScreen screen = Resources.Load<DishWashingScreen>("DishWashingScreen");
-		DishWashingScreen newScreen = Instantiate(screen) as DishWashingScreen;
+		DishWashingScreen newScreen = Instantiate(screen);
 		RectTransform rectTransform = newScreen.GetComponent<RectTransform>();
 		rectTransform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);        
 		rectTransform.localScale = Vector3.one;

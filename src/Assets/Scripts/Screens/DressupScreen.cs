@@ -36,7 +36,7 @@ public class DressupScreen : MonoBehaviour {
 
 	public static DressupScreen InstantiateMyself () {
 		DressupScreen screen = Resources.Load<DressupScreen>("DressUpScreen");
-		DressupScreen newScreen = Instantiate(screen) as DressupScreen;
+		DressupScreen newScreen = Instantiate(screen);
 		RectTransform rectTransform = newScreen.GetComponent<RectTransform>();
 		rectTransform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);        
 		rectTransform.localScale = Vector3.one;

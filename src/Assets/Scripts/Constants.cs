@@ -16,7 +16,7 @@ public static class Constants {
 
 	public static float[] GRID_ITEM_LOCK_SCALE = new float[] {0.9f, 0.5f, 0.5f, 0.5f, 0.5f};
 
-	public static int[] selectedDressUpImageIndices = new int[5];
+	public static int[] selectedDressUpImageIndices = new int[TOTAL_DRESSUP_ITEM_TYPES];
 
 	public enum DishWashingItemType {
 		PLATE, CUP

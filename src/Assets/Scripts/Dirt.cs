@@ -69,8 +69,6 @@ public class Dirt : MonoBehaviour {
 
 	private Sprite getRandomDirtSprite()
 	{
-		Sprite resultSprite = null;
-
 		Sprite[] dirts = plateDirts;
 
 		if (itemType == Constants.DishWashingItemType.CUP) {
@@ -78,9 +76,7 @@ public class Dirt : MonoBehaviour {
 		}
 
 		int randomIndex = Random.Range (0, dirts.Length);
-		resultSprite = dirts [randomIndex];
-
-		return resultSprite;
+		return dirts [randomIndex];
 	}
 
 	public void OnDrag () {

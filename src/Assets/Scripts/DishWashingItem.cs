@@ -114,14 +114,10 @@ public class DishWashingItem : MonoBehaviour {
 
 		int index = Random.Range (0, Constants.TOTAL_DISH_WASHING_ITEM_TYPES);
 
-		Constants.DishWashingItemType type = (index == 0 ? Constants.DishWashingItemType.PLATE : Constants.DishWashingItemType.CUP);
-
-		return type;
+		return index == 0 ? Constants.DishWashingItemType.PLATE : Constants.DishWashingItemType.CUP;
 	}
 
 	private Sprite getRandomDishWashingItemSprite() {
-
-		Sprite resultSprite = null;
 
 		Sprite[] sprites = plateSprites;
 
@@ -130,8 +126,6 @@ public class DishWashingItem : MonoBehaviour {
 		}
 
 		int randomIndex = Random.Range (0, sprites.Length);
-		resultSprite = sprites [randomIndex];
-
-		return resultSprite;
+		return sprites [randomIndex];
 	}
 }

@@ -169,7 +169,7 @@ public class GridManager : MonoBehaviour {
 
     public bool isDressUpTypeLocked(Constants.DressUpItemType itemType, int index)
     {
-        return PlayerPrefs.GetInt(itemType.ToString() + index.ToString(), 1)==1? true : false;
+        return PlayerPrefs.GetInt(itemType.ToString() + index.ToString(), 1)==1;
     }
 
     public void unlockDressupItemType(Constants.DressUpItemType itemType, int index)

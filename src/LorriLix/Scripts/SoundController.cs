@@ -79,7 +79,7 @@ public class SoundController : MonoBehaviour {
 
     void InitSound()
     {
-        bool isSoundOn = PlayerPrefs.GetInt(PREFS_IS_SOUND_ON, 1) == 1 ? true : false;
+        bool isSoundOn = PlayerPrefs.GetInt(PREFS_IS_SOUND_ON, 1) == 1;
         isMute = isSoundOn;
         audioSource.mute=!isSoundOn;
         audioSource.Play();

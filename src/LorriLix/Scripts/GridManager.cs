@@ -18,7 +18,7 @@ public class GridManager : MonoBehaviour {
 
     public static GridManager Instance;
     private Constants.DressUpItemType currentItemType;
-    private DressUpItem dressupToUnclock;
+    private DressUpItem dressupToUnlock;
 
     void Awake()
     {
@@ -62,13 +62,13 @@ public class GridManager : MonoBehaviour {
         }
 
 
-        Sprite[] currntSprites = GetDressUpSprites(itemType, isForceFully);
+        Sprite[] currentSprites = GetDressUpSprites(itemType, isForceFully);
         int cellHeight = Constants.DRESSUP_ITEM_IMAGE_HEIGHTS[itemTypeIndex];
         grid.cellSize = new Vector2(150, cellHeight);
         int gridSpacing = Constants.GRID_SPACING[itemTypeIndex];
         grid.spacing = new Vector2(0, gridSpacing);
         int i = 0;
-        foreach (Sprite sprite in currntSprites)
+        foreach (Sprite sprite in currentSprites)
         {
             DressUpItem dressUpItem = Instantiate(GridItemPrefab);
             dressUpItem.itemIndex = i;

@@ -42,14 +42,14 @@ public class SoundController : MonoBehaviour {
 
     void OnEnable()
     {
-        DishWashingController.onGameStart += GameController_OnDishWashingGameStart;
-        DishWashingController.onGameEnd += GameController_OnDishWashingGameEnd;
+        DishWashingController.onGameStart += DishWashingController_onGameStart;
+        DishWashingController.onGameEnd += DishWashingController_onGameEnd;
     }
 
     void OnDisable()
     {
-        DishWashingController.onGameStart -= GameController_OnDishWashingGameStart;
-        DishWashingController.onGameEnd -= GameController_OnDishWashingGameEnd;
+        DishWashingController.onGameStart -= DishWashingController_onGameStart;
+        DishWashingController.onGameEnd -= DishWashingController_onGameEnd;
     }
 
     public void StopSound()
@@ -63,14 +63,14 @@ public class SoundController : MonoBehaviour {
 
     }
 
-    void GameController_OnDishWashingGameStart()
+    void DishWashingController_onGameStart()
     {
         audioSource.Stop();
         audioSource.clip = GameBgSound;
         audioSource.Play();
     }
 
-    void GameController_OnDishWashingGameEnd()
+    void DishWashingController_onGameEnd()
     {
         audioSource.Stop();
         audioSource.clip = MainMenuBgSound;

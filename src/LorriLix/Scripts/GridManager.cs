@@ -47,9 +47,9 @@ public class GridManager : MonoBehaviour {
         createGrid(Constants.DressUpItemType.EYES);
     }
 
-    public void createGrid(Constants.DressUpItemType itemType, bool isForceFully= false)
+    public void createGrid(Constants.DressUpItemType itemType, bool isForcefully= false)
     {
-        if (itemType == currentItemType && !isForceFully)
+        if (itemType == currentItemType && !isForcefully)
             return;
 
         currentItemType = itemType;
@@ -62,7 +62,7 @@ public class GridManager : MonoBehaviour {
         }
 
 
-        Sprite[] currentSprites = GetDressUpSprites(itemType, isForceFully);
+        Sprite[] currentSprites = GetDressUpSprites(itemType, isForcefully);
         int cellHeight = Constants.DRESSUP_ITEM_IMAGE_HEIGHTS[itemTypeIndex];
         grid.cellSize = new Vector2(150, cellHeight);
         int gridSpacing = Constants.GRID_SPACING[itemTypeIndex];
